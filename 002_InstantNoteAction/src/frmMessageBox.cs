@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using CommonDLL;
+
+namespace InstantNoteAction
+{
+	/// <summary>
+	/// Summary description for frmMessageBox.
+	/// </summary>
+	public class frmMessageBox : NonFullscreenForm
+	{
+		private MainMenu mainMenu1;
+		private System.Windows.Forms.Label lblMessage;
+		private System.Windows.Forms.Timer trClose;
+		private System.ComponentModel.IContainer components;
+
+	
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.mainMenu1 = new MainMenu();
+			this.lblMessage = new System.Windows.Forms.Label();
+			this.trClose = new System.Windows.Forms.Timer();
+			this.SuspendLayout();
+			// 
+			// lblMessage
+			// 
+			this.lblMessage.Location = new System.Drawing.Point(2, 10);
+			this.lblMessage.Name = "lblMessage";
+			this.lblMessage.Size = new System.Drawing.Size(100, 40);
+			this.lblMessage.Text = "lbl";
+
+			// 
+			// trClose
+			// 
+			this.trClose.Interval = 1000;
+			this.trClose.Tick += new System.EventHandler(this.trClose_Tick);
+
+			// 
+			// frmMessageBox
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+			this.AutoScroll = true;
+			this.ClientSize = new System.Drawing.Size(110, 50);
+			this.ControlBox = false;
+			this.Controls.Add(lblMessage);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.Location = new System.Drawing.Point(30, 26);
+			this.Menu = this.mainMenu1;
+			this.MinimizeBox = false;
+			this.Name = "frmMessageBox";
+			this.Text = "XXX";
+			
+            this.ResumeLayout(false);
+		}
+		#endregion
+
+		/// <summary>
+		/// Shows the message under the given caption and closes itself on the first tick of
+		/// trClose, about one second after construction.
+		/// </summary>
+		public  frmMessageBox(string strCap, string strMess)
+		{
+			InitializeComponent();
+			this.Text = strCap;
+			this.lblMessage.Text = strMess;
+			this.trClose.Enabled = true;
+
+			//Find Exact Size to accomodate the label
+			System.Drawing.Graphics g = this.CreateGraphics();
+			SizeF strSize = g.MeasureString(strMess, this.Font);
+			SizeF strSIze2 = g.MeasureString("X trials Left",this.Font);
+			int height =0;
+			int width =0;
+			// The size follows the wider of the message and the sample "X trials Left", so short
+			// messages still get a readable box. For a sample 80 wide and h high: label 86 by 2h,
+			// form 93 by 3h.
+			if(strSize.Width >= strSIze2.Width)
+			{
+				height = Convert.ToInt32(strSize.Height);
+				width = Convert.ToInt32(strSize.Width);
+			}
+			else
+			{
+				height = Convert.ToInt32(strSIze2.Height);
+				width = Convert.ToInt32(strSIze2.Width);
+			}
+			lblMessage.Size  = new Size(width + width/12 , 2 * height);
+			this.Size = new Size(width +width/6 , 2 * height + height);
+			this.CenterFormOnScreen = true;
+		}
+		private void trClose_Tick(object sender, EventArgs e)
+		{
+			this.trClose.Enabled = false;
+			this.Close();
+		}
+	}
+}
