@@ -54,7 +54,7 @@ namespace InstantNoteAction
                             int iActionType = Convert.ToInt16(strSubKeyName);
                             switch (iActionType)
                             {
-                                case (int)cMyConstants.ACTION_SMS:
+                                case (int)cAppointmentAlarm.ACTIONS.SMS:
                                     // The subkey is reopened by the parsed number, so the lookup
                                     // only finds subkeys whose names are plain decimal with no
                                     // leading zeros.
@@ -75,7 +75,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                case (int)cMyConstants.ACTION_EMAIL:
+                                case (int)cAppointmentAlarm.ACTIONS.EMAIL:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {
@@ -88,7 +88,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                case (int)cMyConstants.ACTION_NOTE:
+                                case (int)cAppointmentAlarm.ACTIONS.NOTE:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {
@@ -101,7 +101,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                case (int)cMyConstants.ACTION_BEEP:
+                                case (int)cAppointmentAlarm.ACTIONS.BEEP:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {
@@ -113,7 +113,7 @@ namespace InstantNoteAction
                                     break;
                                 // Image and video both fill m_strFilePath. If both subkeys exist,
                                 // whichever is enumerated later replaces the other's list.
-                                case (int)cMyConstants.ACTION_IMAGE:
+                                case (int)cAppointmentAlarm.ACTIONS.AUDIO_FILE:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {
@@ -124,7 +124,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                case (int)cMyConstants.ACTION_VIDEO:
+                                case (int)cAppointmentAlarm.ACTIONS.OTHER_FILE:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {
@@ -135,7 +135,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                case (int)cMyConstants.ACTION_CALL:
+                                case (int)cAppointmentAlarm.ACTIONS.CALL:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());
                                     if (oSubKeyData != null)
                                     {

@@ -79,7 +79,7 @@ namespace InstantNoteAction
 		public frmAction()
 		{
 			InitializeComponent();
-		    registry = new CommonDLL.MyRegistry();
+		    registry = new MyRegistry();
 			cObj = new CommonDLL.cAppointmentAlarm();
 			poom = new CommonDLL.PocketOutlookAPIS();
 		}

@@ -292,6 +292,15 @@ namespace InstantNotePlus
             }
         }
         
+        /// <summary>
+        /// True for one address of the form name@domain.tld, spaces around it aside.
+        /// </summary>
+        public static bool ValidateEmail(string strEmail)
+        {
+            return System.Text.RegularExpressions.Regex.IsMatch(strEmail.Trim(),
+                @"^[\w.+\-]+@[\w\-]+(\.[\w\-]+)+$");
+        }
+
         public static bool saveAction(string strAction,List<DateTime> listAlarmTimes,List<string> listAppointmentOID)
         {
             bool bRetVal = false;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using Microsoft.Win32;
 using System.Windows.Forms;
+using CommonDLL;
 
 namespace InstantNotePlus
 {

@@ -17,7 +17,7 @@ namespace InstantNotePlus
 
         private System.ComponentModel.IContainer components;
 
-        private ElvaNex.Controls.WebBrowserPanel webBrowserPanel1;
+        private WebBrowserPanel webBrowserPanel1;
 
         private MainMenu mainMenu1;
 
@@ -64,7 +64,7 @@ namespace InstantNotePlus
         private void InitializeComponent()
         {
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.webBrowserPanel1 = new ElvaNex.Controls.WebBrowserPanel();
+            this.webBrowserPanel1 = new WebBrowserPanel();
             this.SuspendLayout();
             //
             // webBrowserPanel1

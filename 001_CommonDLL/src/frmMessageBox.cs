@@ -1,10 +1,17 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CommonDLL;
 
-namespace InstantNoteAction
+namespace CommonDLL
 {
+	/// <summary>
+	/// The kinds of message box that callers name.
+	/// </summary>
+	public enum MessageBoxType
+	{
+		InfoBox = 0
+	}
+
 	/// <summary>
 	/// Summary description for frmMessageBox.
 	/// </summary>
@@ -102,6 +109,13 @@ namespace InstantNoteAction
 			lblMessage.Size  = new Size(width + width/12 , 2 * height);
 			this.Size = new Size(width +width/6 , 2 * height + height);
 			this.CenterFormOnScreen = true;
+		}
+
+		/// <summary>
+		/// The same box; iType names its MessageBoxType.
+		/// </summary>
+		public frmMessageBox(string strCap, string strMess, int iType) : this(strCap, strMess)
+		{
 		}
 		private void trClose_Tick(object sender, EventArgs e)
 		{
