@@ -143,6 +143,22 @@ namespace InstantNote.Tests
         [DllImport("libX11.so.6")]
         private static extern int XGetWindowAttributes(IntPtr display, IntPtr window, int[] attributes);
 
+        [DllImport("libX11.so.6")]
+        private static extern int XStoreName(IntPtr display, IntPtr window, string name);
+
+        /// <summary>Renames every window with that title, such as the hidden windows of closed dialogs.</summary>
+        public static void RetitleWindows(string strTitle)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            for (IntPtr hWindow = FindWindow(null, strTitle); hWindow != IntPtr.Zero; hWindow = FindWindow(null, strTitle))
+            {
+                XStoreName(display, hWindow, "closed");
+                XCloseDisplay(display);
+                display = XOpenDisplay(IntPtr.Zero);
+            }
+            XCloseDisplay(display);
+        }
+
         /// <summary>Whether the X server shows the window (its map state is IsViewable).</summary>
         public static bool IsShown(IntPtr hWindow)
         {
@@ -158,6 +174,7 @@ namespace InstantNote.Tests
     /// Answers the windows that the code under test opens modally, in the order they come:
     /// a message box or frmMessageBox is read into Seen and closed (a Yes/No box with
     /// Answer); every other dialog gets the next step, or is cancelled when none is left.
+    /// Only the newest one answers, and only the windows that opened after it.
     /// </summary>
     public class Dialogs : IDisposable
     {
@@ -166,10 +183,13 @@ namespace InstantNote.Tests
         private readonly Queue<Action<Form>> m_steps;
         private readonly HashSet<Form> m_done = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer();
+        private static readonly List<Dialogs> s_active = new List<Dialogs>();
 
         public Dialogs(params Action<Form>[] steps)
         {
             m_steps = new Queue<Action<Form>>(steps);
+            m_done.UnionWith(Application.OpenForms.Cast<Form>());
+            s_active.Add(this);
             m_timer.Interval = 50;
             m_timer.Tick += delegate { Answer_Open(); };
             m_timer.Start();
@@ -177,6 +197,8 @@ namespace InstantNote.Tests
 
         private void Answer_Open()
         {
+            if (s_active[s_active.Count - 1] != this)
+                return;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!form.Visible || !form.Modal || !m_done.Add(form))
@@ -193,7 +215,9 @@ namespace InstantNote.Tests
                 }
                 else if (m_steps.Count > 0)
                 {
-                    m_steps.Dequeue()(form);
+                    // Run after this tick returns, so that the dialogs a step opens are answered too.
+                    Action<Form> step = m_steps.Dequeue();
+                    form.BeginInvoke((MethodInvoker)delegate { step(form); });
                 }
                 else
                 {
@@ -205,6 +229,7 @@ namespace InstantNote.Tests
 
         public void Dispose()
         {
+            s_active.Remove(this);
             m_timer.Dispose();
         }
     }

@@ -90,6 +90,7 @@ namespace InstantNote.Tests
         [Fact]
         public void NoArgumentAndNoWindowStartsINPlus()
         {
+            RetitleWindows(Constants.strAppointmentSubject);
             RunLauncher("");
             WaitFor(() => Running("INPlus.exe").Count > 0);
 
