@@ -603,6 +603,9 @@ namespace InstantNotePlus
             this.Name = "frmMainAlarm";
             this.Activated += new System.EventHandler(this.frmMainAlarm_Activated);
             this.GotFocus += new System.EventHandler(this.frmMainAlarm_GotFocus);
+            // Mono gives the focus to the form's first control, so the form's own GotFocus never
+            // comes: its activation stands in for it.
+            this.Activated += new System.EventHandler(this.frmMainAlarm_GotFocus);
             this.Resize += new System.EventHandler(this.frmMainAlarm_Resize);
             this.ResumeLayout(false);
 
