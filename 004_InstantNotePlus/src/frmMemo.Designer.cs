@@ -150,6 +150,7 @@ namespace InstantNotePlus
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.ControlBox = false;
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Controls.Add(this.panelMemo);
             this.Menu = this.mainMenu1;
             this.Name = "frmMemo";
