@@ -3,6 +3,7 @@
  * for it with a _NET_ACTIVE_WINDOW message to the root window (Mono does so when a form is
  * shown); this answers by raising and focusing that window and naming it in the root's
  * _NET_ACTIVE_WINDOW property, which Mono turns into the form's Activated event.
+ * A window that leaves the screen (hidden or minimized) is no longer the active one.
  * F4 stands for the title bar's "ok" button: it asks the active window to close.
  * It is not a window manager: windows are neither framed nor moved.
  */
@@ -34,6 +35,10 @@ int main(void)
             XRaiseWindow(d, w);
             XSetInputFocus(d, w, RevertToParent, CurrentTime);
             XChangeProperty(d, root, active, XA_WINDOW, 32, PropModeReplace, (unsigned char *)&w, 1);
+            XFlush(d);
+        } else if (e.type == UnmapNotify && e.xunmap.window == current) {
+            Window none = current = 0;
+            XChangeProperty(d, root, active, XA_WINDOW, 32, PropModeReplace, (unsigned char *)&none, 1);
             XFlush(d);
         } else if (e.type == KeyPress && current) {
             XEvent close;

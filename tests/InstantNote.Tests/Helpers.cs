@@ -118,6 +118,7 @@ namespace InstantNote.Tests
             info.UseShellExecute = false;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             info.EnvironmentVariables["MONO_PATH"] = strDir;
+            info.EnvironmentVariables["LD_LIBRARY_PATH"] = strDir;
             return Process.Start(info);
         }
 

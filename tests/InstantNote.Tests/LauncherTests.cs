@@ -95,7 +95,10 @@ namespace InstantNote.Tests
             WaitFor(() => Running("INPlus.exe").Count > 0);
 
             Assert.Contains(Running("INPlus.exe"), c => c.EndsWith("INPlus.exe InstantNoteLauncher "));
+            WaitFor(() => FindWindow(null, Constants.strApplicationName) != IntPtr.Zero);
+            bool bShown = IsShown(FindWindow(null, Constants.strApplicationName));
             CommonDLL.Process.FindAndKillProcess("INPlus.exe");
+            Assert.True(bShown);
         }
     }
 }

@@ -219,7 +219,7 @@ namespace InstantNote.Tests
             }
             Assert.Contains("Details", strHelp);
             Assert.Contains("Terms", strTerms);
-            Assert.Equal(1, Application.OpenForms.Count);
+            Assert.Single(Application.OpenForms);
         }
 
         [Fact]
