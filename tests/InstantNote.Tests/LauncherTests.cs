@@ -95,8 +95,9 @@ namespace InstantNote.Tests
             WaitFor(() => Running("INPlus.exe").Count > 0);
 
             Assert.Contains(Running("INPlus.exe"), c => c.EndsWith("INPlus.exe InstantNoteLauncher "));
-            WaitFor(() => FindWindow(null, Constants.strApplicationName) != IntPtr.Zero);
-            bool bShown = IsShown(FindWindow(null, Constants.strApplicationName));
+            Func<bool> shown = () => FindWindow(null, Constants.strApplicationName) != IntPtr.Zero && IsShown(FindWindow(null, Constants.strApplicationName));
+            WaitFor(shown);
+            bool bShown = shown();
             CommonDLL.Process.FindAndKillProcess("INPlus.exe");
             Assert.True(bShown);
         }
