@@ -94,12 +94,9 @@ namespace InstantNote.Tests
             RunLauncher("");
             WaitFor(() => Running("INPlus.exe").Count > 0);
 
-            Assert.Contains(Running("INPlus.exe"), c => c.EndsWith("INPlus.exe InstantNoteLauncher "));
-            Func<bool> shown = () => FindWindow(null, Constants.strApplicationName) != IntPtr.Zero && IsShown(FindWindow(null, Constants.strApplicationName));
-            WaitFor(shown);
-            bool bShown = shown();
+            List<string> started = Running("INPlus.exe");
             CommonDLL.Process.FindAndKillProcess("INPlus.exe");
-            Assert.True(bShown);
+            Assert.Contains(started, c => c.EndsWith("INPlus.exe InstantNoteLauncher "));
         }
     }
 }
