@@ -68,7 +68,6 @@ namespace InstantNoteAction
 			this.ClientSize = new System.Drawing.Size(0, 268);
 			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-			this.Menu = this.mainMenu1;
 			this.Name = "frmAction";
 			this.Load += new System.EventHandler(this.Form1_Load);
 			this.ResumeLayout(false);

@@ -28,10 +28,15 @@ namespace InstantNote.Tests
             for (int i = 0; i < 100 && hBox == IntPtr.Zero; i++, System.Threading.Thread.Sleep(100))
                 hBox = FindWindow(null, "Info");
             bool bRunning = !action.HasExited;
-            action.Kill();
+            CloseWindow(hBox);
+            bool bEnded = action.WaitForExit(10000);
+            if (!bEnded)
+                action.Kill();
 
             Assert.NotEqual(IntPtr.Zero, hBox);
             Assert.True(bRunning);
+            Assert.True(bEnded);
+            Assert.Equal(0, action.ExitCode);
             Assert.Empty(DeviceLog());
         }
 

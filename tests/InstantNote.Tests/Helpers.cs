@@ -160,6 +160,25 @@ namespace InstantNote.Tests
             XCloseDisplay(display);
         }
 
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")]
+        private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, long mask, long[] xevent);
+
+        /// <summary>Closes a window as its title bar's close button does (WM_DELETE_WINDOW).</summary>
+        public static void CloseWindow(IntPtr hWindow)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            long[] xevent = new long[24]; // a 64-bit XClientMessageEvent
+            xevent[0] = 33; // ClientMessage
+            xevent[4] = (long)hWindow;
+            xevent[5] = (long)XInternAtom(display, "WM_PROTOCOLS", false);
+            xevent[6] = 32;
+            xevent[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
+            XSendEvent(display, hWindow, false, 0, xevent);
+            XCloseDisplay(display);
+        }
+
         /// <summary>Whether the X server shows the window (its map state is IsViewable).</summary>
         public static bool IsShown(IntPtr hWindow)
         {
