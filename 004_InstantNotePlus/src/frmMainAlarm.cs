@@ -39,6 +39,7 @@ namespace InstantNotePlus
         MyRegistry registry;
         PocketOutlookAPIS poom;
         bool bActivate;
+        Size sizeOpened;
         #region Constructor and Overriden Methods
         public frmMainAlarm(string[] args)
         {
@@ -58,6 +59,7 @@ namespace InstantNotePlus
                 // again right after.
                 Menu = mainMenu1;
                 SetScreenResolution(Height, Width);
+                sizeOpened = Size;
                 Menu = null;
                 fillLabel(false);
                 fillAction(false);
@@ -835,6 +837,10 @@ namespace InstantNotePlus
             // picker reset to today and the panel jumped to the current hour.
             if (!bActivate)
             {
+                // Under Mono Minimize's border shrinks the window's inside, although nothing draws
+                // the border here: the window comes back as it opened, so the actions show whole.
+                FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+                Size = sizeOpened;
                 dtpMainAlarm.Value = DateTime.Today;
                 DateTime currentDate = CommonDLL.CommonFunctions.getCurrentDateTimeAfterConversion(DateTime.Now);
                 // Shows the six-hour block that contains the current hour. For example, hour 14 /

@@ -185,12 +185,25 @@ namespace InstantNote.Tests
         }
 
         [Fact]
-        public void MinimizeHidesTheWindowAndAStartWithAnArgumentHidesItAfterASecond()
+        public void MinimizeHidesTheWindowINLauncherBringsItBackWholeAndAStartWithAnArgumentHidesItAfterASecond()
         {
+            RetitleWindows(Constants.strApplicationName);
             OpenMain();
+            Click(main, "frmMainAlarm_GotFocus");
             Click(main, "menuItem1_Click");
             Pump(200);
-            Assert.False(IsShown(FindWindow(null, Constants.strApplicationName)));
+            IntPtr hMinimized = FindWindow(null, Constants.strApplicationName);
+            Assert.False(IsShown(hMinimized));
+            using (Dialogs dialogs = new Dialogs())
+            {
+                System.Diagnostics.Process launcher = Start(Bin, "INLauncher.exe");
+                while (!launcher.HasExited)
+                    Pump(100);
+                Pump(300);
+            }
+            Assert.True(IsShown(hMinimized));
+            foreach (PictureBox action in Get<PictureBox[]>(main, "bActionImage"))
+                Assert.True(main.ClientRectangle.Contains(main.RectangleToClient(action.RectangleToScreen(action.ClientRectangle))));
             main.Dispose();
 
             OpenMain("InstantNoteLauncher");
