@@ -210,6 +210,7 @@ namespace InstantNoteAction
             // 
             this.cmdYes.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmdYes.BackColor = System.Drawing.SystemColors.Control;
             this.cmdYes.Location = new System.Drawing.Point(168, 3);
             this.cmdYes.Name = "cmdYes";
             this.cmdYes.Size = new System.Drawing.Size(60, 20);
@@ -229,6 +230,7 @@ namespace InstantNoteAction
             // 
             this.cmdPlay.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
+            this.cmdPlay.BackColor = System.Drawing.SystemColors.Control;
             this.cmdPlay.Location = new System.Drawing.Point(1, 0);
             this.cmdPlay.Name = "cmdPlay";
             this.cmdPlay.Size = new System.Drawing.Size(65, 20);
