@@ -111,7 +111,7 @@ namespace InstantNoteAction
                                         oSubKeyData.Close();
                                     }
                                     break;
-                                // Image and video both fill m_strFilePath. If both subkeys exist,
+                                // AUDIO_FILE and OTHER_FILE both fill m_strFilePath. If both subkeys exist,
                                 // whichever is enumerated later replaces the other's list.
                                 case (int)cAppointmentAlarm.ACTIONS.AUDIO_FILE:
                                     oSubKeyData = oSubKeyApptID.OpenSubKey(iActionType.ToString());

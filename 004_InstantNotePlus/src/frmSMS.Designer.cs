@@ -160,6 +160,7 @@ namespace InstantNotePlus
             this.txtPhoneNo.Name = "txtPhoneNo";
             this.txtPhoneNo.Size = new System.Drawing.Size(138, 21);
             this.txtPhoneNo.TabIndex = 11;
+            this.txtPhoneNo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPhoneNo_KeyPress);
             // 
             // lstSMS
             // 

@@ -115,8 +115,15 @@ namespace InstantNote.Tests
         public void SmsGoesToTypedAndPickedNumbersAndASecondOneJoinsTheFirst()
         {
             WriteDevice("contacts", "Ann Lee\tMobileTelephoneNumber=5551234\tHomeTelephoneNumber=5550000");
+            string strDropped = "";
             Assert.True(Save("SMS", new string[0], f =>
             {
+                foreach (char c in "a1,-")
+                {
+                    KeyPressEventArgs e = new KeyPressEventArgs(c);
+                    Call(Get<TextBox>(f, "txtPhoneNo"), "OnKeyPress", e);
+                    strDropped += e.Handled ? c.ToString() : "";
+                }
                 Click(f, "mnuSelect_Click");
                 Type(f, "txtPhoneNo", "111");
                 Click(f, "cmdContacts_Click");
@@ -125,6 +132,7 @@ namespace InstantNote.Tests
                 Click(f, "mnuSelect_Click");
             }, chooseFirstContact, pickSecond));
             Assert.Equal(new[] { MyMessages.msgSMSNumberEmpty + "\n" + MyMessages.msgPreDefinedSMSNotSelected + "\n" }, seen);
+            Assert.Equal("a-", strDropped);
             string strOID = PocketOutlookAPIS.outlooksession.Appointments.Items[0].ItemId.ToString();
 
             Assert.True(Save("SMS", new[] { strOID }, f =>
