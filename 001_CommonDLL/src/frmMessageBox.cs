@@ -91,6 +91,7 @@ namespace CommonDLL
 			System.Drawing.Graphics g = this.CreateGraphics();
 			SizeF strSize = g.MeasureString(strMess, this.Font);
 			SizeF strSIze2 = g.MeasureString("X trials Left",this.Font);
+			g.Dispose();
 			int height =0;
 			int width =0;
 			// The size follows the wider of the message and the sample "X trials Left", so short
