@@ -91,6 +91,7 @@ namespace InstantNoteLauncher
                                             appointments[0].Delete();
                                         }
                                     }
+                                    session.Dispose();
 
                                     // Removes the folder and everything in it; it runs only after
                                     // the calendar entries are gone, and if the folder is missing
