@@ -181,12 +181,11 @@ namespace InstantNoteAction
 			{
 				if(cObj.m_strEMailFilePath != null)
 				{
-					// A background thread ends with the process, so it does not hold the
-					// application open.
+					// A foreground thread holds the process open until the mails are sent.
 					ThreadStart thdStart = new ThreadStart(thEmailProc);
 					Thread thEmail = new Thread(thdStart);
 					thEmail.Priority = ThreadPriority.AboveNormal;
-					thEmail.IsBackground = true;
+					thEmail.IsBackground = false;
 					thEmail.Start();
 				}
 			}
@@ -226,7 +225,7 @@ namespace InstantNoteAction
 				ThreadStart thdStart = new ThreadStart(thSMSProc);
 				Thread thSMS = new Thread(thdStart);
 				thSMS.Priority = ThreadPriority.AboveNormal;
-				thSMS.IsBackground = true;
+				thSMS.IsBackground = false;
 				thSMS.Start();
 			}
 		}

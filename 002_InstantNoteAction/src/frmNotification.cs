@@ -89,9 +89,9 @@ namespace InstantNoteAction
                     panelNote.Bounds = rt;
                     
                     // With more than one memo, the docked counter needs room, so the text box
-                    // height becomes panelCall.Bottom minus the counter height: 124 - 14 = 110.
+                    // height becomes panelAudioBtn.Bottom minus the counter height: 151 - 14 = 137.
                     if (listMemo.Count > 1)
-                        rt = new Rectangle(panelNote.Left, panelNote.Top, panelNote.Right, panelCall.Bottom - panelMemoCounter.Height);
+                        rt = new Rectangle(panelNote.Left, panelNote.Top, panelNote.Right, panelAudioBtn.Bottom - panelMemoCounter.Height);
 
 
                     txtNote.Bounds = rt;

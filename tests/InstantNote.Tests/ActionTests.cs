@@ -90,6 +90,30 @@ namespace InstantNote.Tests
         }
 
         [Fact]
+        public void SMSAndEMailAreSentWhenINActionEndsRightAfterStartingThem()
+        {
+            // performActions' steps behind the check, in a process of their own that ends as INAction does.
+            FileAPIs.writetoFile("5\\0.txt", "a@example.org#Subject#Body");
+            WriteDevice("emailaccounts", "Home\tPOP3");
+            string strHost = Path.Combine(Home, "Host.cs");
+            File.WriteAllText(strHost, @"using System.Reflection;
+class Host { static void Main() {
+    InstantNoteAction.frmAction action = new InstantNoteAction.frmAction();
+    BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+    typeof(InstantNoteAction.frmAction).GetField(""cObj"", flags).SetValue(action, new CommonDLL.cAppointmentAlarm {
+        m_strEMailFilePath = new[] { ""5\\0.txt"" }, m_strSMSPhoneNumber = new[] { ""111"" }, m_strSMSBody = new[] { ""Hi"" } });
+    typeof(InstantNoteAction.frmAction).GetMethod(""performEmailAction"", flags).Invoke(action, null);
+    typeof(InstantNoteAction.frmAction).GetMethod(""performSMSAction"", flags).Invoke(action, null);
+    System.Windows.Forms.Application.Exit();
+} }");
+            Process.Start("mcs", "-nologo -out:\"" + strHost + ".exe\" -r:System.Windows.Forms -r:\"" + Bin + "/INAction.exe\" -r:\"" + Bin + "/CommonDLL.dll\" \"" + strHost + "\"").WaitForExit();
+            Process host = Start(Bin, strHost + ".exe");
+
+            Assert.True(host.WaitForExit(20000));
+            Assert.Equal(new[] { "E-mail sent through Home to a@example.org | Subject | Body", "SMS sent to 111 | Hi" }, DeviceLog().Select(l => l.Substring(20)).OrderBy(l => l));
+        }
+
+        [Fact]
         public void BellPlaysTheBellSound()
         {
             Call(ActionFor(new cAppointmentAlarm { m_iIsBeepEnable = 1 }), "performBeepAction");
