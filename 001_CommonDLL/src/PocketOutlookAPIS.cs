@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Microsoft.WindowsMobile.PocketOutlook;
 
 namespace CommonDLL
@@ -77,8 +78,8 @@ namespace CommonDLL
         public AppointmentCollection getAllFutureAppointments(string strShortDate)
         {
             DateTime dtDay = DateTime.Parse(strShortDate).Date;
-            return outlooksession.Appointments.Items.Restrict("[Start] >= " + dtDay.ToString()
-                + " AND [Start] < " + dtDay.AddDays(1).ToString());
+            return outlooksession.Appointments.Items.Restrict("[Start] >= \"" + dtDay.ToString("MM/dd/yyyy hh:mm tt", CultureInfo.InvariantCulture)
+                + "\" AND [Start] < \"" + dtDay.AddDays(1).ToString("MM/dd/yyyy hh:mm tt", CultureInfo.InvariantCulture) + "\"");
         }
 
         /// <summary>

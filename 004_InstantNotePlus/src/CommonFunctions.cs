@@ -7,6 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing.Imaging;
+using System.Globalization;
 using Microsoft.WindowsCE.Forms;
 
 namespace InstantNotePlus
@@ -365,20 +366,22 @@ namespace InstantNotePlus
                     dt.Month, dt.Day,Convert.ToInt16( iLabelHrs),
                     Convert.ToInt16(iLabelMin), 0);
                 string strRestriction = "";
+                // The restriction takes its dates quoted, in one format whatever the regional one.
+                const string strDateFormat = "MM/dd/yyyy hh:mm tt";
 
                 // The window starts at the label time inclusive and ends before it. The time
                 // screen uses 5 minutes (21:30 up to 21:35), the other screen 15 minutes.
                 if (bIsTimeScreen)
                 {
-                strRestriction = "[Start] >= "
-                            + dtTimeWithAppointment.ToString() + " AND [Start] < "
-                            + dtTimeWithAppointment.AddMinutes(5).ToString();
+                strRestriction = "[Start] >= \""
+                            + dtTimeWithAppointment.ToString(strDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
+                            + dtTimeWithAppointment.AddMinutes(5).ToString(strDateFormat, CultureInfo.InvariantCulture) + "\"";
                 }
                 else
                 {
-                strRestriction = "[Start] >= "
-                            + dtTimeWithAppointment.ToString() + " AND [Start] < "
-                            + dtTimeWithAppointment.AddMinutes(15).ToString();
+                strRestriction = "[Start] >= \""
+                            + dtTimeWithAppointment.ToString(strDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
+                            + dtTimeWithAppointment.AddMinutes(15).ToString(strDateFormat, CultureInfo.InvariantCulture) + "\"";
                 }
                 availableAppointments = CommonDLL.PocketOutlookAPIS.outlooksession.Appointments.Items.Restrict(strRestriction);
 		
@@ -645,6 +648,7 @@ namespace InstantNotePlus
             catch (Exception ex)
             {
                 debugAlarm.write("frmMainAlarm_doCommonAction(): " + ex.Message);
+                Cursor.Current = Cursors.Default;
             }
             return bRetVal;
         }

@@ -134,6 +134,7 @@ namespace InstantNotePlus
                                     }
                                 }
                                 parent2.Close();
+                                parent1.Close();
 
                             }
                         }

@@ -93,6 +93,7 @@ namespace InstantNotePlus
 			catch(Exception ae)
 			{
 				debugAlarm.write(this.Name + "_mnuAlarmDetailsDelete_Click() : " + ae.Message);
+				refreshList();
 			}
 		}
 		
@@ -120,6 +121,7 @@ namespace InstantNotePlus
 							MyRegistry reg = new MyRegistry();
 							reg.deleteApptDataByApptID(strOID);
 						}
+						CommonFunctions.setNextLaunchAppointment();
 					}
 					refreshList();
 				}
@@ -127,6 +129,7 @@ namespace InstantNotePlus
 			catch(Exception ae)
 			{
 				debugAlarm.write(this.Name + "_mnuAlarmDetailsDeleteAll_Click():" + ae.Message);
+				refreshList();
 			}
 		}
 

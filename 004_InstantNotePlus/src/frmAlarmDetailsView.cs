@@ -181,6 +181,7 @@ namespace InstantNotePlus
             catch (Exception ex)
             {
                 debugAlarm.write(this.Name + "_mnuDelete_Click():" + ex.Message);
+                Cursor.Current = Cursors.Default;
             }
         }
 
@@ -203,7 +204,8 @@ namespace InstantNotePlus
                         cObjApptAlarm = objRegistry.getDataFromRegistyByApptID(objApptID);
                         // The start time of the live appointment replaces the stored date, and the
                         // date label shows it.
-                        cObjApptAlarm.m_dtDateTime = item.Start;
+                        if (cObjApptAlarm != null)
+                            cObjApptAlarm.m_dtDateTime = item.Start;
                         putDataInControls(cObjApptAlarm);
                     }
 

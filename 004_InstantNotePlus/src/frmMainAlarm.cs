@@ -71,6 +71,7 @@ namespace InstantNotePlus
                 {
                     highLightSetAlarms();
                 }
+                appcol.Dispose();
                 doEnableDisableBoxes(false);
                 registry.setIMEI();
             }
@@ -653,9 +654,9 @@ namespace InstantNotePlus
         {
             try
             {
-                // Buttons are laid out again only when width and height both change, as when the
-                // screen rotates. A change in one dimension alone is ignored.
-                if (iWidth != Width && iHeight != Height)
+                // Buttons are laid out again when the width or the height changes, as when the
+                // screen rotates.
+                if (iWidth != Width || iHeight != Height)
                 {
                     resizeButtons();
                     iWidth = Width;
@@ -690,6 +691,8 @@ namespace InstantNotePlus
                 {
                     listLabelIndex.Remove(link.Name);
                     string[] lblIndex = link.Name.Split('#');
+                    dictLblNameOId.TryGetValue((int)Convert.ToInt16(lblIndex[0]), out this.strAppointmentOID);
+                    listAppointmentOID.Remove(strAppointmentOID);
 
                     // On deselect the slot goes back to the alarm colour if it holds at least one
                     // alarm. Otherwise it returns to its normal grid colour.

@@ -447,9 +447,9 @@ namespace InstantNotePlus
         {
             try
             {
-                // Relayout runs only when both width and height differ from the last stored size.
+                // Relayout runs when the width or the height differs from the last stored size.
                 // The fields start at 0, so the first real resize always lays out.
-                if ((iWidth != Width) && (iHeight != Height))
+                if ((iWidth != Width) || (iHeight != Height))
                 {
                     iWidth = Width;
                     iHeight = Height;

@@ -96,8 +96,8 @@ namespace Microsoft.WindowsMobile.PocketOutlook
 
     /// <summary>
     /// A live view of the calendar through its filters: a deleted appointment leaves it at once.
-    /// Restrict understands [Subject] = "text", [Start] or [End] compared with a date written as
-    /// DateTime.ToString() writes it, and [Oid]=N, joined by AND.
+    /// Restrict understands [Subject] = "text", [Start] or [End] compared with a quoted date such
+    /// as "12/14/2026 09:30 PM" (MM/dd/yyyy hh:mm tt), and [Oid]=N, joined by AND.
     /// </summary>
     public class AppointmentCollection : IEnumerable, IDisposable
     {
@@ -138,7 +138,7 @@ namespace Microsoft.WindowsMobile.PocketOutlook
                 }
                 else
                 {
-                    DateTime dtValue = DateTime.Parse(strValue);
+                    DateTime dtValue = DateTime.ParseExact(strValue, "\\\"MM/dd/yyyy hh:mm tt\\\"", CultureInfo.InvariantCulture);
                     bool bStart = strField == "Start";
                     filters.Add(a => Compare((bStart ? a.Start : a.End).CompareTo(dtValue), strOp));
                 }

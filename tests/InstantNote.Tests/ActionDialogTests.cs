@@ -116,8 +116,12 @@ namespace InstantNote.Tests
         {
             WriteDevice("contacts", "Ann Lee\tMobileTelephoneNumber=5551234\tHomeTelephoneNumber=5550000");
             string strDropped = "";
+            int iPanelGap = -1;
             Assert.True(Save("SMS", new string[0], f =>
             {
+                f.Height -= 20;
+                f.Height -= 20;
+                iPanelGap = f.Height - Get<Panel>(f, "panelSMS").Height;
                 foreach (char c in "a1,-")
                 {
                     KeyPressEventArgs e = new KeyPressEventArgs(c);
@@ -133,6 +137,7 @@ namespace InstantNote.Tests
             }, chooseFirstContact, pickSecond));
             Assert.Equal(new[] { MyMessages.msgSMSNumberEmpty + "\n" + MyMessages.msgPreDefinedSMSNotSelected + "\n" }, seen);
             Assert.Equal("a-", strDropped);
+            Assert.Equal(0, iPanelGap);
             string strOID = PocketOutlookAPIS.outlooksession.Appointments.Items[0].ItemId.ToString();
 
             Assert.True(Save("SMS", new[] { strOID }, f =>

@@ -92,6 +92,11 @@ namespace InstantNote.Tests
             Assert.Equal(240, main.Width);
             string strIMEI = Convert.ToString(Registry.CurrentUser.OpenSubKey(@"Software\System\Expiry").GetValue("IMEI"));
             Assert.Equal(20, CommonDLL.CommonFunctions.unShuffleIMEICharactes(Encryption.DecryptIt(strIMEI)).Length);
+
+            // A height alone that turns the screen to landscape lays it out again.
+            main.Height = 220;
+            main.Height = 200;
+            Assert.Equal(main.Height, Get<Panel>(main, "pnAction").Height);
         }
 
         [Fact]
@@ -114,6 +119,7 @@ namespace InstantNote.Tests
         [Fact]
         public void SlotClicksSelectAndDeselectAndPastSlotsAreRefused()
         {
+            new PocketOutlookAPIS().createAppointment(new List<DateTime> { DateTime.Today.AddDays(1).AddHours(9) });
             OpenMain();
             ShowDay(DateTime.Today.AddDays(1));
             Assert.Empty(ClickSlots(41));
@@ -121,6 +127,9 @@ namespace InstantNote.Tests
             ClickSlots(41);
             Assert.Equal(ImageClass.GetStartColor(41, "frmMain", true, 1), Slot(41).StartColor);
             Assert.Equal(new[] { MyMessages.msgSelectAlarmTime }, Action(5));
+            ClickSlots(46, 46, 42);
+            Action(5);
+            Assert.Equal(0, new InstantNotePlus.MyRegistry().getDataFromRegistyByApptID(Notes().Single(a => a.Start.Hour == 9).ItemId.ToString()).m_iIsBeepEnable);
 
             ShowDay(DateTime.Today.AddDays(-1));
             Assert.Equal(new[] { MyMessages.msgPastTime }, ClickSlots(41));
@@ -150,12 +159,16 @@ namespace InstantNote.Tests
         public void DetailsShowNoneOneOrSeveralNotes()
         {
             DateTime dtTomorrow = DateTime.Today.AddDays(1);
-            new PocketOutlookAPIS().createAppointment(new List<DateTime> { dtTomorrow.AddHours(9), dtTomorrow.AddHours(10), dtTomorrow.AddHours(10).AddMinutes(5) });
+            new PocketOutlookAPIS().createAppointment(new List<DateTime> { dtTomorrow.AddHours(9), dtTomorrow.AddHours(10), dtTomorrow.AddHours(10).AddMinutes(5), dtTomorrow.AddHours(11) });
             string strOne = Notes().First(a => a.Start.Hour == 9).ItemId.ToString();
             new InstantNotePlus.MyRegistry().addAlarmData(2, new[] { strOne }, new[] { "1" }, "", "");
             OpenMain();
             ShowDay(dtTomorrow);
             ContextMenu menu = Get<ContextMenu>(main, "contextMenuMain");
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal(2, InstantNotePlus.CommonFunctions.getTimeWiseAppointmentsFromCollection("10:00", "AM", dtTomorrow, false).Count); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
 
             Assert.Equal(new[] { MyMessages.msgAlarmNotExist }, Details(Slot(41), menu, main));
 
@@ -180,7 +193,8 @@ namespace InstantNote.Tests
                 Click(f, "mnuAlarmDetailsBack_Click");
             });
             Assert.Equal("20", strDeleteAll);
-            Assert.Empty(Notes());
+            Assert.Equal(new[] { dtTomorrow.AddHours(11) }, Notes().Select(a => a.Start));
+            Assert.Equal(Notes().Single().ItemId.ToString(), new InstantNoteAction.MyRegistry().getNextAppointmentOID());
             Assert.Equal("0", Slot(51).Tag);
         }
 
