@@ -57,6 +57,11 @@ namespace CommonDLL
         public const string strMemo = "Memo";
         public const string strSMS = "SMS";
         public const string strAppointmentSubject = "InstantNote+";
+        /// <summary>
+        /// The calendar's restrictions take their dates quoted, in this format whatever the
+        /// regional one.
+        /// </summary>
+        public const string strRestrictionDateFormat = "MM/dd/yyyy hh:mm tt";
         public const string strAudioExtension = ".wav";
         public const string strApplicationName = "InstantNote+";
         public const string strFolderName = "Data";

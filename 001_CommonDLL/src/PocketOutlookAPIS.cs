@@ -78,8 +78,8 @@ namespace CommonDLL
         public AppointmentCollection getAllFutureAppointments(string strShortDate)
         {
             DateTime dtDay = DateTime.Parse(strShortDate).Date;
-            return outlooksession.Appointments.Items.Restrict("[Start] >= \"" + dtDay.ToString("MM/dd/yyyy hh:mm tt", CultureInfo.InvariantCulture)
-                + "\" AND [Start] < \"" + dtDay.AddDays(1).ToString("MM/dd/yyyy hh:mm tt", CultureInfo.InvariantCulture) + "\"");
+            return outlooksession.Appointments.Items.Restrict("[Start] >= \"" + dtDay.ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture)
+                + "\" AND [Start] < \"" + dtDay.AddDays(1).ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture) + "\"");
         }
 
         /// <summary>

@@ -366,22 +366,20 @@ namespace InstantNotePlus
                     dt.Month, dt.Day,Convert.ToInt16( iLabelHrs),
                     Convert.ToInt16(iLabelMin), 0);
                 string strRestriction = "";
-                // The restriction takes its dates quoted, in one format whatever the regional one.
-                const string strDateFormat = "MM/dd/yyyy hh:mm tt";
 
                 // The window starts at the label time inclusive and ends before it. The time
                 // screen uses 5 minutes (21:30 up to 21:35), the other screen 15 minutes.
                 if (bIsTimeScreen)
                 {
                 strRestriction = "[Start] >= \""
-                            + dtTimeWithAppointment.ToString(strDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
-                            + dtTimeWithAppointment.AddMinutes(5).ToString(strDateFormat, CultureInfo.InvariantCulture) + "\"";
+                            + dtTimeWithAppointment.ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
+                            + dtTimeWithAppointment.AddMinutes(5).ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture) + "\"";
                 }
                 else
                 {
                 strRestriction = "[Start] >= \""
-                            + dtTimeWithAppointment.ToString(strDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
-                            + dtTimeWithAppointment.AddMinutes(15).ToString(strDateFormat, CultureInfo.InvariantCulture) + "\"";
+                            + dtTimeWithAppointment.ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture) + "\" AND [Start] < \""
+                            + dtTimeWithAppointment.AddMinutes(15).ToString(Constants.strRestrictionDateFormat, CultureInfo.InvariantCulture) + "\"";
                 }
                 availableAppointments = CommonDLL.PocketOutlookAPIS.outlooksession.Appointments.Items.Restrict(strRestriction);
 		
