@@ -89,23 +89,23 @@ namespace CommonDLL
 
 			//Find Exact Size to accomodate the label
 			System.Drawing.Graphics g = this.CreateGraphics();
-			SizeF strSize = g.MeasureString(strMess, this.Font);
-			SizeF strSIze2 = g.MeasureString("X trials Left",this.Font);
+			SizeF sizeMessage = g.MeasureString(strMess, this.Font);
+			SizeF sizeSample = g.MeasureString("X trials Left",this.Font);
 			g.Dispose();
 			int height =0;
 			int width =0;
 			// The size follows the wider of the message and the sample "X trials Left", so short
 			// messages still get a readable box. For a sample 80 wide and h high: label 86 by 2h,
 			// form 93 by 3h.
-			if(strSize.Width >= strSIze2.Width)
+			if(sizeMessage.Width >= sizeSample.Width)
 			{
-				height = Convert.ToInt32(strSize.Height);
-				width = Convert.ToInt32(strSize.Width);
+				height = Convert.ToInt32(sizeMessage.Height);
+				width = Convert.ToInt32(sizeMessage.Width);
 			}
 			else
 			{
-				height = Convert.ToInt32(strSIze2.Height);
-				width = Convert.ToInt32(strSIze2.Width);
+				height = Convert.ToInt32(sizeSample.Height);
+				width = Convert.ToInt32(sizeSample.Width);
 			}
 			lblMessage.Size  = new Size(width + width/12 , 2 * height);
 			this.Size = new Size(width +width/6 , 2 * height + height);

@@ -69,7 +69,7 @@ namespace InstantNoteAction
 			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "frmAction";
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.frmAction_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -82,7 +82,7 @@ namespace InstantNoteAction
 			cObj = new CommonDLL.cAppointmentAlarm();
 			poom = new CommonDLL.PocketOutlookAPIS();
 		}
-		private void Form1_Load(object sender, EventArgs e)
+		private void frmAction_Load(object sender, EventArgs e)
 		{
 			// The form only drives the actions and is never shown.
 			this.Hide();
@@ -242,12 +242,12 @@ namespace InstantNoteAction
 				// Each file holds recipients#subject#body, and missing parts become "".
 				// "a@x;b@y#Hi#Text" gives two recipients, subject "Hi" and body "Text". Text after
 				// a third '#' is dropped.
-				string[] strSeperator = strReadData.Split('#');
-				if(strSeperator!=null && strSeperator.Length >0)
+				string[] strFields = strReadData.Split('#');
+				if(strFields!=null && strFields.Length >0)
 				{
-					cObj.m_strEmailID[i] = (strSeperator[0]!=null) ? strSeperator[0] : "";
-					cObj.m_strEmailSubject[i] = (strSeperator.Length > 1 && strSeperator[1]!=null) ? strSeperator[1] : "";
-					cObj.m_strEMailBody[i] = (strSeperator.Length > 2 && strSeperator[2]!=null) ? strSeperator[2] : "";
+					cObj.m_strEmailID[i] = (strFields[0]!=null) ? strFields[0] : "";
+					cObj.m_strEmailSubject[i] = (strFields.Length > 1 && strFields[1]!=null) ? strFields[1] : "";
+					cObj.m_strEMailBody[i] = (strFields.Length > 2 && strFields[2]!=null) ? strFields[2] : "";
 				}
 			}
 
@@ -279,12 +279,12 @@ namespace InstantNoteAction
 					if(destinationTo.Length>0)
 						for(int k =0; k<destinationTo.Length;k++)
 						{
-							Microsoft.WindowsMobile.PocketOutlook.EmailMessage sms = new Microsoft.WindowsMobile.PocketOutlook.EmailMessage();
-							sms.BodyText = cObj.m_strEMailBody[i];
+							Microsoft.WindowsMobile.PocketOutlook.EmailMessage email = new Microsoft.WindowsMobile.PocketOutlook.EmailMessage();
+							email.BodyText = cObj.m_strEMailBody[i];
 							Microsoft.WindowsMobile.PocketOutlook.Recipient to = new Microsoft.WindowsMobile.PocketOutlook.Recipient(destinationTo[k]);
-							sms.To.Add(to);
-							sms.Subject = cObj.m_strEmailSubject[i];
-							sms.Send(currentAccount);
+							email.To.Add(to);
+							email.Subject = cObj.m_strEmailSubject[i];
+							email.Send(currentAccount);
 						}
 				}
 			}
@@ -301,12 +301,12 @@ namespace InstantNoteAction
 						// m_strSMSBody runs parallel to m_strSMSPhoneNumber. "A~#~B" sends two
 						// messages to the same number. A failure is logged and the next number is
 						// still tried.
-						string[] destinationTo = System.Text.RegularExpressions.Regex.Split(cObj.m_strSMSBody[i],"~#~");
-						if(destinationTo!=null)
+						string[] strBodies = System.Text.RegularExpressions.Regex.Split(cObj.m_strSMSBody[i],"~#~");
+						if(strBodies!=null)
 						{
-							for(int k =0; k<destinationTo.Length;k++)
+							for(int k =0; k<strBodies.Length;k++)
 							{
-								smsMessage = new Microsoft.WindowsMobile.PocketOutlook.SmsMessage(cObj.m_strSMSPhoneNumber[i], destinationTo[k]);
+								smsMessage = new Microsoft.WindowsMobile.PocketOutlook.SmsMessage(cObj.m_strSMSPhoneNumber[i], strBodies[k]);
 							smsMessage.Send();
 							}
 						}

@@ -101,7 +101,7 @@ namespace InstantNoteLauncher
                                 }
 
                                 break;
-                                #region fjwnfji
+                                #region AppRunAtTime
                             // Failures here are logged under their own prefix and never reach the
                             // outer catch.
                             case "AppRunAtTime":

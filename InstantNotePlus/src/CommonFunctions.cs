@@ -529,11 +529,11 @@ namespace InstantNotePlus
             string[] strParam = new string[1];
             try
             {
-                MemoryStatus.STORE_INFORMATION iStoreInfo = new MemoryStatus.STORE_INFORMATION();
-                MemoryStatus.GetStoreInformation(iStoreInfo);
+                MemoryStatus.STORE_INFORMATION oStoreInfo = new MemoryStatus.STORE_INFORMATION();
+                MemoryStatus.GetStoreInformation(oStoreInfo);
                 // Integer division in whole MB, so recording needs at least 11 MB free. 11,010,047
                 // bytes gives 10 and is refused.
-                uint iFreeSpaceInMB = iStoreInfo.dwFreeSize / (1024 * 1024);
+                uint iFreeSpaceInMB = oStoreInfo.dwFreeSize / (1024 * 1024);
                 if (iFreeSpaceInMB > 10)
                 {
                     CommonDLL.frmPlayRecorded frmPlayRecordedForm =
@@ -601,7 +601,7 @@ namespace InstantNotePlus
                     }
                     if (iActionID == 4)//Email
                     {
-                        string[] strT = new string[strAppIds.Length];
+                        string[] strEmailFiles = new string[strAppIds.Length];
                         for (int i = 0; i < strAppIds.Length; i++)
                         {
                             string strCurrDirectory = Path.GetDirectoryName(
@@ -610,10 +610,10 @@ namespace InstantNotePlus
                             int iFileCount = 0;
                             if (Directory.Exists(strDir))
                             {
-                                string[] strF = Directory.GetFiles(strDir);
-                                if (null != strF)
+                                string[] strFiles = Directory.GetFiles(strDir);
+                                if (null != strFiles)
                                 {
-                                    iFileCount = strF.Length;
+                                    iFileCount = strFiles.Length;
                                 }
                             }
                             else
@@ -625,14 +625,14 @@ namespace InstantNotePlus
                             // already in that appointment's folder. With 2 files present it
                             // becomes "<id>\2.txt". The registry gets this relative path, not
                             // strPath.
-                            strT[i] = strAppIds[i].Trim() + "\\" + Convert.ToString(iFileCount) + ".txt";
+                            strEmailFiles[i] = strAppIds[i].Trim() + "\\" + Convert.ToString(iFileCount) + ".txt";
                             //write email content to file
                             string strEmailData = frmemail.strEmailID + '#'.ToString()
                                 + frmemail.strEmailSubject + '#'.ToString() +
                                 frmemail.strEmailBody;
-                            FileAPIs.writetoFile(strT[i], strEmailData);
+                            FileAPIs.writetoFile(strEmailFiles[i], strEmailData);
                         }
-                        registry.addAlarmData(iActionID, strAppIds, strT, strNumber, strBody);
+                        registry.addAlarmData(iActionID, strAppIds, strEmailFiles, strNumber, strBody);
                     }
                     else
                     {

@@ -49,10 +49,10 @@ namespace InstantNotePlus
             {
                 string strReceiver = strNumber;
                 string[] arrayCallerNumbers;
-                char[] dot = { ',' };
+                char[] comma = { ',' };
                 // strNumber is split before any key is touched, so a null strNumber fails here for
                 // every action, and nothing is written.
-                arrayCallerNumbers = strReceiver.Split(dot);
+                arrayCallerNumbers = strReceiver.Split(comma);
 
                 RegistryKey parent = null;
                 RegistryKey parent1 = null;
@@ -193,7 +193,7 @@ namespace InstantNotePlus
         /// Maps a file path (value name) to its display name (data); storing the same path again
         /// overwrites its name.
         /// </summary>
-        public void addAudioFileName( string strFilePath, string StrFileName)
+        public void addAudioFileName( string strFilePath, string strFileName)
         {
             try
             {
@@ -202,7 +202,7 @@ namespace InstantNotePlus
               
                 if (parent != null)
                 {
-                   parent.SetValue(strFilePath, StrFileName); 
+                   parent.SetValue(strFilePath, strFileName); 
                    parent.Close();
                 }
             }
@@ -411,14 +411,14 @@ namespace InstantNotePlus
                 }
                 if (parent != null)
                 {
-                    string[] intNames = parent.GetValueNames();
+                    string[] strNames = parent.GetValueNames();
                     int iLen = parent.ValueCount;
                     if (iLen > 0)
                     {
                         strResults = new string[iLen];
                         for (int iIndex = 0; iIndex < parent.ValueCount; iIndex++)
                         {
-                            strResults[iIndex] = Convert.ToString( intNames[iIndex]);
+                            strResults[iIndex] = Convert.ToString( strNames[iIndex]);
                         }
                     }
                     parent.Close();

@@ -51,15 +51,14 @@ namespace InstantNotePlus
 		#region "Structures"
 		/// <summary>
 		/// The field order matches the Win32 left, top, right, bottom layout. For a client
-		/// rectangle, left and top are 0, so Width and Height hold the right and bottom edges,
-		/// which equal the size.
+		/// rectangle, left and top are 0, so Right and Bottom equal the size.
 		/// </summary>
 		public struct RECT
 		{
-			public int X;
-			public int Y;
-			public int Width;
-			public int Height;
+			public int Left;
+			public int Top;
+			public int Right;
+			public int Bottom;
 		}
 
 		#endregion
@@ -147,15 +146,15 @@ namespace InstantNotePlus
 
 			// Finds the browser's status bar window, destroys it, and gives its height to the
 			// browser so the page fills that space.
-			IntPtr hWndArmMsg = FindHwndByClass("MSPIE Status", WebBrowser.Handle);
-			if (hWndArmMsg != IntPtr.Zero)
+			IntPtr hWndStatusBar = FindHwndByClass("MSPIE Status", WebBrowser.Handle);
+			if (hWndStatusBar != IntPtr.Zero)
 			{
 				RECT rect = new RECT();
 				// The height is read before DestroyWindow, because the handle is no longer valid
 				// afterwards.
-				GetClientRect(hWndArmMsg, out rect);
-				DestroyWindow(hWndArmMsg);
-				WebBrowser.Height += rect.Height;
+				GetClientRect(hWndStatusBar, out rect);
+				DestroyWindow(hWndStatusBar);
+				WebBrowser.Height += rect.Bottom;
 			}
 		}
 

@@ -77,8 +77,8 @@ namespace InstantNotePlus
 				{
 					// The selected row index is also the index of its object id in
 					// cmbAppointmentOID.
-					int iAppId =  lstBoxAlarmDetails.SelectedIndex;
-					string strOID = Convert.ToString(cmbAppointmentOID.Items[iAppId]);
+					int iSelectedIndex =  lstBoxAlarmDetails.SelectedIndex;
+					string strOID = Convert.ToString(cmbAppointmentOID.Items[iSelectedIndex]);
 					PocketOutlookAPIS poAPI = new PocketOutlookAPIS();
 					Appointment app = poAPI.getAppointmentByOID(strOID);
 					// The appointment is removed from the calendar first, then its registry data,
@@ -143,8 +143,8 @@ namespace InstantNotePlus
 				}
 				else
 				{
-					int iAppId =  lstBoxAlarmDetails.SelectedIndex;
-					string strOID = Convert.ToString(cmbAppointmentOID.Items[iAppId]);
+					int iSelectedIndex =  lstBoxAlarmDetails.SelectedIndex;
+					string strOID = Convert.ToString(cmbAppointmentOID.Items[iSelectedIndex]);
 					// The filter selects the appointment with this object id.
 					string strRestrict = "[Oid]=" + strOID;
 					AppointmentCollection tempAppointmentCol = PocketOutlookAPIS.outlooksession.Appointments.Items.Restrict(strRestrict);

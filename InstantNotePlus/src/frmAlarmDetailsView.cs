@@ -161,14 +161,14 @@ namespace InstantNotePlus
                         // remaining appointments stay, and the form stays open.
                         foreach (Appointment item in appointmentCol)
                         {
-                            String objApptID = Convert.ToString(item.ItemId);
+                            String strApptID = Convert.ToString(item.ItemId);
                             PocketOutlookAPIS cObjPocketOutlookAPIS = new PocketOutlookAPIS();
                             Appointment objAppointment =
-                                cObjPocketOutlookAPIS.getAppointmentByOID(objApptID);
+                                cObjPocketOutlookAPIS.getAppointmentByOID(strApptID);
                             objAppointment.Delete();
 
                             MyRegistry cObjRegistry = new MyRegistry();
-                            cObjRegistry.deleteApptDataByApptID(objApptID);
+                            cObjRegistry.deleteApptDataByApptID(strApptID);
                             // Runs after every deletion so the schedule never points at an
                             // appointment that was removed.
                             CommonFunctions.setNextLaunchAppointment();
@@ -199,9 +199,9 @@ namespace InstantNotePlus
                     // collection decides them.
                     foreach (Appointment item in appointmentCol)
                     {
-                        String objApptID = Convert.ToString(item.ItemId);
+                        String strApptID = Convert.ToString(item.ItemId);
                         MyRegistry objRegistry = new MyRegistry();
-                        cObjApptAlarm = objRegistry.getDataFromRegistyByApptID(objApptID);
+                        cObjApptAlarm = objRegistry.getDataFromRegistyByApptID(strApptID);
                         // The start time of the live appointment replaces the stored date, and the
                         // date label shows it.
                         if (cObjApptAlarm != null)

@@ -189,12 +189,12 @@ namespace InstantNotePlus
 
                         }
 
-                        Rectangle rdibf = new Rectangle(iCol * ScreenResolution.MS_TP_TimeLable_Width, j * ScreenResolution.MS_TP_RowHeight,
+                        Rectangle rCellBounds = new Rectangle(iCol * ScreenResolution.MS_TP_TimeLable_Width, j * ScreenResolution.MS_TP_RowHeight,
                             ScreenResolution.MS_TP_TimeLable_Width, ScreenResolution.MS_TP_RowHeight);
                         // Bounds are only set once the buttons exist.
                         if (link[0] != null)
                         {
-                            link[iIndex].Bounds = rdibf;
+                            link[iIndex].Bounds = rCellBounds;
                         }
                         if (!bIsResized)
                         {
@@ -383,12 +383,12 @@ namespace InstantNotePlus
                             // every refresh.
                             int iTag = (int)Convert.ToInt16(link[index].Tag);
                             link[index].Tag = (iTag + 1).ToString();
-                            ItemId strId = ApptInvite.ItemId;
+                            ItemId oItemId = ApptInvite.ItemId;
                             // When several alarms share a slot, only the first one's ItemId is
                             // kept for that index.
                             if (!dictLblNameOId.ContainsKey(index))
                             {
-                                dictLblNameOId.Add(index, Convert.ToString(strId));
+                                dictLblNameOId.Add(index, Convert.ToString(oItemId));
                             }
 
                         }
@@ -575,7 +575,7 @@ namespace InstantNotePlus
             resources.ApplyResources(this.vScrollBarMain, "vScrollBarMain");
             this.vScrollBarMain.Maximum = 3;
             this.vScrollBarMain.Name = "vScrollBarMain";
-            this.vScrollBarMain.ValueChanged += new System.EventHandler(this.vScrollBar1_ValueChanged);
+            this.vScrollBarMain.ValueChanged += new System.EventHandler(this.vScrollBarMain_ValueChanged);
             // 
             // pictitle
             // 
@@ -894,7 +894,7 @@ namespace InstantNotePlus
                 bPortrait, iMultipler);
         }
 
-        private void vScrollBar1_ValueChanged(object sender, EventArgs e)
+        private void vScrollBarMain_ValueChanged(object sender, EventArgs e)
         {
             // With Maximum 3 and LargeChange 1 the bar can reach the values 0–3, one per hour
             // panel.

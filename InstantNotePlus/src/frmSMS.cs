@@ -122,12 +122,12 @@ namespace InstantNotePlus
                     String strTemp = Convert.ToString(lstSMS.SelectedItem);
                     // The index is taken before the registry call so the removed row is the one
                     // whose text was deleted.
-                    int loIndex = lstSMS.SelectedIndex;
+                    int iIndex = lstSMS.SelectedIndex;
                     // The row is removed only when the registry delete succeeds, keeping list and
                     // registry in step.
                     if (obj.deletePreDefinedItem(strTemp, "SMS"))
                     {
-                        lstSMS.Items.RemoveAt(loIndex);
+                        lstSMS.Items.RemoveAt(iIndex);
                     }
                     else
                     {
