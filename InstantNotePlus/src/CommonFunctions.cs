@@ -59,7 +59,7 @@ namespace InstantNotePlus
                 ccd.ChooseContactOnly = true;
 
                 int iNoOfParams = 0;
-                if (iType == 4)//Email
+                if (iType == Constants.iEMAIL)//Email
                 {
                     string[] strEMails = new string[3];
                     ccd.RequiredProperties = new ContactProperty[] { ContactProperty.Email1Address };
@@ -161,13 +161,13 @@ namespace InstantNotePlus
                         {
                             frmSelectEmail frmEmails;
                             // SMS opens the chooser in mode 3, all other phone uses in mode 6.
-                            if (iType == 3)//SMS
+                            if (iType == Constants.iSMS)//SMS
                             {
-                                frmEmails = new frmSelectEmail(strMobileNos, 3);
+                                frmEmails = new frmSelectEmail(strMobileNos, Constants.iSMS);
                             }
                             else//Mobile
                             {
-                                frmEmails = new frmSelectEmail(strMobileNos, 6);
+                                frmEmails = new frmSelectEmail(strMobileNos, Constants.iCALL);
                             }
                             frmEmails.ShowDialog();
                             if (frmSelectEmail.strEmail.Length > 0)
@@ -399,7 +399,7 @@ namespace InstantNotePlus
                 frmCall frmCaller = new frmCall();
                 if (frmCaller.ShowDialog() == DialogResult.OK)
                 {
-                    if (doCommonAction(6, null,
+                    if (doCommonAction(Constants.iCALL, null,
                         frmCall.strCallMobNumber, frmCall.strCallNumberName, listAlarmTimes, listAppointmentOID))
                     {
                         bRetVal = true;
@@ -422,7 +422,7 @@ namespace InstantNotePlus
                 frmSMS frmNote = new frmSMS();
                 if (frmNote.ShowDialog() == DialogResult.OK)
                 {
-                    if (doCommonAction(3, null,
+                    if (doCommonAction(Constants.iSMS, null,
                         frmSMS.strMobNumber, frmSMS.strSMSBody, listAlarmTimes, listAppointmentOID))
                     {
                         bRetVal = true;
@@ -445,7 +445,7 @@ namespace InstantNotePlus
                 if (frmNote.ShowDialog() == DialogResult.OK)
                 {
                     strParam[0] = frmMemo.strNote;
-                    if (doCommonAction(5, strParam, "", "", listAlarmTimes, listAppointmentOID))
+                    if (doCommonAction(Constants.iMEMO, strParam, "", "", listAlarmTimes, listAppointmentOID))
                     {
                         bRetVal = true;
                     }
@@ -466,7 +466,7 @@ namespace InstantNotePlus
 
                 // The bell action always stores the fixed parameter "1".
                 strParam[0] = "1";
-                if (doCommonAction(2, strParam, "", "", listAlarmTimes, listAppointmentOID))
+                if (doCommonAction(Constants.iBELL, strParam, "", "", listAlarmTimes, listAppointmentOID))
                 {
                     bRetVal = true;
                 }
@@ -487,7 +487,7 @@ namespace InstantNotePlus
                 {
                     // The e-mail content is not passed here. doCommonAction reads it from frmemail
                     // and writes one file per appointment.
-                    if (doCommonAction(4, null,
+                    if (doCommonAction(Constants.iEMAIL, null,
                         "", "", listAlarmTimes, listAppointmentOID))
                     {
                         bRetVal = true;
@@ -510,7 +510,7 @@ namespace InstantNotePlus
                 if (DialogResult.OK == frmPlaySelectedForm.ShowDialog())
                 {
                     strParam[0] = frmPlaySelected.strSelectedFilePath;
-                    if (doCommonAction(1, strParam,
+                    if (doCommonAction((int)cAppointmentAlarm.ACTIONS.AUDIO_FILE, strParam,
                         "", "", listAlarmTimes, listAppointmentOID))
                     {
                         bRetVal = true;
@@ -537,7 +537,7 @@ namespace InstantNotePlus
                 if (iFreeSpaceInMB > 10)
                 {
                     CommonDLL.frmPlayRecorded frmPlayRecordedForm =
-                        new CommonDLL.frmPlayRecorded(0);
+                        new CommonDLL.frmPlayRecorded(Constants.iPLAY_RECORDED);
                     DialogResult iRetVal = frmPlayRecordedForm.ShowDialog();
                     if (iRetVal == DialogResult.OK)
                     {
@@ -545,7 +545,7 @@ namespace InstantNotePlus
                         // An OK without a recorded file name saves nothing.
                         if (CommonDLL.frmPlayRecorded.strFileName.Length > 0)
                         {
-                            bRetVal = doCommonAction(1, strParam,
+                            bRetVal = doCommonAction((int)cAppointmentAlarm.ACTIONS.AUDIO_FILE, strParam,
                         "", "", listAlarmTimes, listAppointmentOID);
                         }
                     }
@@ -599,7 +599,7 @@ namespace InstantNotePlus
                             strAppIds[i] = listAppointmentOID[j++];
                         }
                     }
-                    if (iActionID == 4)//Email
+                    if (iActionID == Constants.iEMAIL)//Email
                     {
                         string[] strEmailFiles = new string[strAppIds.Length];
                         for (int i = 0; i < strAppIds.Length; i++)

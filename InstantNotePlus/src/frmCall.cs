@@ -73,7 +73,7 @@ namespace InstantNotePlus
             try
             {
                 inputPanel.Enabled = false;
-                string[] strRecords = CommonFunctions.ShowContactEmailChooserDialog(6);
+                string[] strRecords = CommonFunctions.ShowContactEmailChooserDialog(Constants.iCALL);
                 if (strRecords[0].Length > 0)
                 {
                     txtNumber.Text = strRecords[0];

@@ -19,7 +19,7 @@ namespace InstantNotePlus
 
         GradientFilledButton[] link = new GradientFilledButton[120];
         System.Drawing.Font myFont = new Font(FontFamily.GenericSerif, 9, System.Drawing.FontStyle.Regular);
-        PictureBox[] bActionImage = new PictureBox[6];
+        PictureBox[] bActionImage = new PictureBox[Constants.iActionButtons];
         int iMultipler = 1;
         public static bool bHasCommandArgs;
 
@@ -98,7 +98,7 @@ namespace InstantNotePlus
                 bool bIsAM = false;
                 int iColNum = 0;
                 int j = 0;
-                for (int iRow = 0; iRow < 24; iRow++)
+                for (int iRow = 0; iRow < Constants.iNumRowsMain; iRow++)
                 {
                     // Each block of six rows goes on its own panel. j is the row inside that panel
                     // and sets the vertical position.
@@ -139,12 +139,12 @@ namespace InstantNotePlus
                         }
                     }
 
-                    for (int iCol = 0; iCol < 5; iCol++)
+                    for (int iCol = 0; iCol < Constants.iNumColumnsMain; iCol++)
                     {
                         // 24 rows of 5 cells fill the 120 buttons. Column 0 is the row header and
                         // columns 1–4 are the quarter-hour slots. Row 14, column 3 gives index 73,
                         // text "02:30" and name "73#PM".
-                        int iIndex = (5 * iRow) + iCol;
+                        int iIndex = (Constants.iNumColumnsMain * iRow) + iCol;
                         if (!bIsResized)
                         {
                             link[iIndex] = new GradientFilledButton();
@@ -228,13 +228,13 @@ namespace InstantNotePlus
         {
             try
             {
-                string[] sActions = new string[6];
+                string[] sActions = new string[Constants.iActionButtons];
                 if (!bIsResized)
                 {
                     sActions[0] = "Record"; sActions[1] = "Call"; sActions[2] = "Memo";
                     sActions[3] = "SMS"; sActions[4] = "Email"; sActions[5] = "Bell";
                 }
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < Constants.iActionButtons; i++)
                 {
 
                     if (!bIsResized)
@@ -370,7 +370,7 @@ namespace InstantNotePlus
                             // quarter. Columns 1–4 are :00, :15, :30 and :45. A start of 14:30
                             // gives 70 + 1 + 2 = 73. A start of 14:40 also lands on 73, because
                             // the minute is truncated to its quarter.
-                            index =((ApptInvite.Start.Hour * 5) + 1 ) + (ApptInvite.Start.Minute/15);
+                            index =((ApptInvite.Start.Hour * Constants.iNumColumnsMain) + 1 ) + (ApptInvite.Start.Minute/15);
 
                             if (!listSetAlarmLabelIndex.Contains(index.ToString()))
                             {
@@ -954,7 +954,7 @@ namespace InstantNotePlus
 
                 // In landscape the six action buttons are stacked and split the form height. In
                 // portrait they sit in one row and split the width.
-                ScreenResolution.MS_AP_Button_Height = ScreenResolution.MS_Action_Panel.Height / 6;
+                ScreenResolution.MS_AP_Button_Height = ScreenResolution.MS_Action_Panel.Height / Constants.iActionButtons;
                 ScreenResolution.MS_AP_Button_Width = (int)(80 * iMultipler);
                 ScreenResolution.MS_AP_Button_Left_Padding = 0;
             }
@@ -977,7 +977,7 @@ namespace InstantNotePlus
                 ScreenResolution.MS_Action_Panel.Height = (int)(44 * (2 * iMultipler));
 
                 ScreenResolution.MS_AP_Button_Height = (int)(44 * iMultipler);
-                ScreenResolution.MS_AP_Button_Width = ScreenResolution.MS_Action_Panel.Width / 6;
+                ScreenResolution.MS_AP_Button_Width = ScreenResolution.MS_Action_Panel.Width / Constants.iActionButtons;
                 ScreenResolution.MS_AP_Button_Left_Padding = 0;
             }
             ScreenResolution.MS_TP_ControlGap_Horizonatal = 0;

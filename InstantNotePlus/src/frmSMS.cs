@@ -423,7 +423,7 @@ namespace InstantNotePlus
             try
             {
                 // Only the first returned record is used.
-                String[] strRecords = CommonFunctions.ShowContactEmailChooserDialog(3);
+                String[] strRecords = CommonFunctions.ShowContactEmailChooserDialog(Constants.iSMS);
                 if (strRecords != null)
                 {
                     if (strRecords[0].Length > 0)

@@ -23,7 +23,7 @@ namespace InstantNotePlus
         {
             InitializeComponent();
             strEmail = "";
-            this.Text = (iType == 4) ? "Select E-mail" : "Select Number";
+            this.Text = (iType == Constants.iEMAIL) ? "Select E-mail" : "Select Number";
             foreach (string strValue in strValues)
             {
                 if (!string.IsNullOrEmpty(strValue))

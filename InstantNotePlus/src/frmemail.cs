@@ -181,7 +181,7 @@ namespace InstantNotePlus
 					inputPanel.Enabled = false;
 				}
 				// A null result means nothing was chosen. Only the first returned address is used.
-				string[] strTemp = CommonFunctions.ShowContactEmailChooserDialog(4);
+				string[] strTemp = CommonFunctions.ShowContactEmailChooserDialog(Constants.iEMAIL);
 				
 				if(strTemp != null)
 				{
