@@ -315,7 +315,7 @@ namespace InstantNoteAction
 				{
 					debugAlarm.write("frmAction_performSMSAction() : " + ex.Message);
 				}
-			}return;
+			}
 
 		}
 

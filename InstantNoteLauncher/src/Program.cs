@@ -148,10 +148,9 @@ namespace InstantNoteLauncher
                     string strAbsoluteFolderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
 
 
-                    IntPtr result = IntPtr.Zero;
                     // The running app is found by its window title, which equals the appointment
                     // subject string.
-                    result = FindWindow(null, strAppointmentSubject);
+                    IntPtr result = FindWindow(null, strAppointmentSubject);
                     if (!result.Equals(IntPtr.Zero))
                     {
 

@@ -363,8 +363,8 @@ namespace InstantNotePlus
                 }
 
                 DateTime dtTimeWithAppointment = new DateTime(dt.Year,
-                    dt.Month, dt.Day,Convert.ToInt16( iLabelHrs),
-                    Convert.ToInt16(iLabelMin), 0);
+                    dt.Month, dt.Day, iLabelHrs,
+                    iLabelMin, 0);
                 string strRestriction = "";
 
                 // The window starts at the label time inclusive and ends before it. The time

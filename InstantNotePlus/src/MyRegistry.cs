@@ -47,12 +47,11 @@ namespace InstantNotePlus
         {
             try
             {
-                string strReceiver = strNumber;
                 string[] arrayCallerNumbers;
                 char[] comma = { ',' };
                 // strNumber is split before any key is touched, so a null strNumber fails here for
                 // every action, and nothing is written.
-                arrayCallerNumbers = strReceiver.Split(comma);
+                arrayCallerNumbers = strNumber.Split(comma);
 
                 RegistryKey parent = null;
                 RegistryKey parent1 = null;
@@ -66,7 +65,7 @@ namespace InstantNotePlus
                         // Null IDs are skipped, and every other ID gets the same action.
                         if (strApptItemIDs[i] != null)
                         {
-                            parent1 = parent.CreateSubKey(strApptItemIDs[i].ToString());
+                            parent1 = parent.CreateSubKey(strApptItemIDs[i]);
                             if (parent1 != null)
                             {
                                 // The action subkey is created before the switch, so an unlisted
@@ -329,7 +328,7 @@ namespace InstantNotePlus
                         {
                             if (Convert.ToString(parent.GetValue(strValueNames[i])) == strFileName)
                             {
-                                strReturn = Convert.ToString(strValueNames[i]);
+                                strReturn = strValueNames[i];
                                 parent.DeleteValue(strValueNames[i]);
                             }
                         }
@@ -373,7 +372,7 @@ namespace InstantNotePlus
                             {
                                 if (Convert.ToString(parent.GetValue(strValueNames[i])) == strFileNames[j])
                                 {
-                                    strResults[i] = Convert.ToString(strValueNames[i]);
+                                    strResults[i] = strValueNames[i];
                                     parent.DeleteValue(strValueNames[i]);
                                     break;
                                 }
@@ -418,7 +417,7 @@ namespace InstantNotePlus
                         strResults = new string[iLen];
                         for (int iIndex = 0; iIndex < parent.ValueCount; iIndex++)
                         {
-                            strResults[iIndex] = Convert.ToString( strNames[iIndex]);
+                            strResults[iIndex] = strNames[iIndex];
                         }
                     }
                     parent.Close();
@@ -658,7 +657,7 @@ namespace InstantNotePlus
                         {
                             if (Convert.ToString(parent.GetValue(strValueNames[i])) == strFileName)
                             {
-                                strResult = Convert.ToString(strValueNames[i]);
+                                strResult = strValueNames[i];
                             }
                         }
                     }

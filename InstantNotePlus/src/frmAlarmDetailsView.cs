@@ -103,7 +103,6 @@ namespace InstantNotePlus
         private void tabAlarmDetailsView_SelectedIndexChanged(object sender,
             EventArgs e)
         {
-            TabControl tabControl = (TabControl)sender;
         }
 
         /// <summary>
@@ -251,12 +250,11 @@ namespace InstantNotePlus
                                         objAppAlarm.m_strSMSPhoneNumber[i]);
                                     if (strConatactName != "")
                                     {
-                                        cObjLViewItem.Text = Convert.ToString(strConatactName);
+                                        cObjLViewItem.Text = strConatactName;
                                     }
                                     else
                                     {
-                                        cObjLViewItem.Text = Convert.ToString(
-                                            objAppAlarm.m_strSMSPhoneNumber[i]);
+                                        cObjLViewItem.Text = objAppAlarm.m_strSMSPhoneNumber[i];
                                     }
 
                                     ListViewItem.ListViewSubItem cObjLViewSItem = new ListViewItem.ListViewSubItem();
@@ -283,7 +281,7 @@ namespace InstantNotePlus
                             if (strArray != null)
                             {
                                 ListViewItem cObjLViewItem = new ListViewItem();
-                                cObjLViewItem.Text = Convert.ToString(strArray[0]);
+                                cObjLViewItem.Text = strArray[0];
 
                                 ListViewItem.ListViewSubItem cObjLViewSItem = new ListViewItem.ListViewSubItem();
                                 cObjLViewSItem.Text = CommonDLL.CommonFunctions.ReplaceNewLine(strArray[1]);
@@ -334,7 +332,7 @@ namespace InstantNotePlus
                         // Only the last path stays in the box, and Play uses that one.
                         for (int i = 0; i < objAppAlarm.m_strFilePath.Length; i++)
                         {
-                            txtFileName.Text = Convert.ToString(objAppAlarm.m_strFilePath[i]);
+                            txtFileName.Text = objAppAlarm.m_strFilePath[i];
                             chkAudio.Checked = true;
                             cmdPlay.Enabled = true;
                         }
@@ -361,7 +359,7 @@ namespace InstantNotePlus
                                 strCallerName = objAppAlarm.m_strCallNumber[j];
                             }
                             ListViewItem cObjLViewItem = new ListViewItem();
-                            cObjLViewItem.Text = Convert.ToString(strCallerName);
+                            cObjLViewItem.Text = strCallerName;
                             listViewCall.Items.Add(cObjLViewItem);
                         }
                     }

@@ -66,7 +66,7 @@ namespace InstantNotePlus
                 String strAppDay = "[Subject] = \"InstantNote+\"";
                 // The subject query only checks whether any alarm exists before highlighting. The
                 // highlighting itself queries by date.
-                AppointmentCollection appcol = (AppointmentCollection)PocketOutlookAPIS.outlooksession.Appointments.Items.Restrict(strAppDay);
+                AppointmentCollection appcol = PocketOutlookAPIS.outlooksession.Appointments.Items.Restrict(strAppDay);
                 if (appcol.Count > 0)
                 {
                     highLightSetAlarms();
@@ -288,7 +288,7 @@ namespace InstantNotePlus
                 {
                     string strLblIndex = listLabelIndex[i];
                     string[] sLabelIndex = strLblIndex.Split('#');
-                    int iLabelIndex = (int)Convert.ToInt16(sLabelIndex[0]);
+                    int iLabelIndex = Convert.ToInt16(sLabelIndex[0]);
                     // Slots that already hold an alarm are skipped here. Their appointment ids
                     // reach saveAction through listAppointmentOID, which lblClick fills.
                     if (!dictLblNameOId.TryGetValue(iLabelIndex, out strAppdetails))
@@ -299,8 +299,8 @@ namespace InstantNotePlus
                         // 12-hour label and the AM/PM part of the name are converted to a 24-hour
                         // hour.
                         DateTime DtToSetAlarm = dtpMainAlarm.Value;
-                        int iHr = (int)Convert.ToInt16(slblt[0]);
-                        int iMin = (int)Convert.ToInt16(slblt[1]);
+                        int iHr = Convert.ToInt16(slblt[0]);
+                        int iMin = Convert.ToInt16(slblt[1]);
                         iHr = CommonDLL.CommonFunctions.convert12to24HourTime(iHr, sAMOrPM);
                         DateTime AlarmTime = new DateTime(DtToSetAlarm.Year, DtToSetAlarm.Month, DtToSetAlarm.Day, iHr, iMin, 0);
                         // Two selected slots with the same time add only one alarm time.
@@ -329,13 +329,13 @@ namespace InstantNotePlus
                 {
                     for (int i = 0; i < listSetAlarmLabelIndex.Count; i++)
                     {
-                        link[(int)Convert.ToInt16(listSetAlarmLabelIndex[i])].StartColor = ImageClass.GetStartColor(
-                            (int)Convert.ToInt16(listSetAlarmLabelIndex[i]), "frmMain", bPortrait, iMultipler);
+                        link[Convert.ToInt16(listSetAlarmLabelIndex[i])].StartColor = ImageClass.GetStartColor(
+                            Convert.ToInt16(listSetAlarmLabelIndex[i]), "frmMain", bPortrait, iMultipler);
 
-                        link[(int)Convert.ToInt16(listSetAlarmLabelIndex[i])].EndColor = ImageClass.GetEndColor(
-                            (int)Convert.ToInt16(listSetAlarmLabelIndex[i]), "frmMain", bPortrait, iMultipler);
+                        link[Convert.ToInt16(listSetAlarmLabelIndex[i])].EndColor = ImageClass.GetEndColor(
+                            Convert.ToInt16(listSetAlarmLabelIndex[i]), "frmMain", bPortrait, iMultipler);
 
-                        link[(int)Convert.ToInt16(listSetAlarmLabelIndex[i])].Tag = "0";
+                        link[Convert.ToInt16(listSetAlarmLabelIndex[i])].Tag = "0";
                     }
                     listSetAlarmLabelIndex.Clear();
                 }
@@ -344,7 +344,7 @@ namespace InstantNotePlus
                 {
                     string strLblIndex = listLabelIndex[i];
                     string[] sLabelIndex = strLblIndex.Split('#');
-                    iIndex = (int)Convert.ToInt16(sLabelIndex[0]);
+                    iIndex = Convert.ToInt16(sLabelIndex[0]);
                     link[iIndex].StartColor = ImageClass.GetStartColor(iIndex, "FrmMain", bPortrait, iMultipler);
                     link[iIndex].EndColor = ImageClass.GetEndColor(iIndex, "FrmMain", bPortrait, iMultipler);
                 }
@@ -365,12 +365,11 @@ namespace InstantNotePlus
                         if (ApptInvite.Subject == "InstantNote+"
                             && ApptInvite.Start == ApptInvite.End)
                         {
-                            int index = 0;
                             // Maps an appointment start onto the grid index 5 × hour + 1 +
                             // quarter. Columns 1–4 are :00, :15, :30 and :45. A start of 14:30
                             // gives 70 + 1 + 2 = 73. A start of 14:40 also lands on 73, because
                             // the minute is truncated to its quarter.
-                            index =((ApptInvite.Start.Hour * Constants.iNumColumnsMain) + 1 ) + (ApptInvite.Start.Minute/15);
+                            int index =((ApptInvite.Start.Hour * Constants.iNumColumnsMain) + 1 ) + (ApptInvite.Start.Minute/15);
 
                             if (!listSetAlarmLabelIndex.Contains(index.ToString()))
                             {
@@ -381,7 +380,7 @@ namespace InstantNotePlus
                             // Tag counts the alarms on this slot. The reset to "0" at the top of
                             // this method has to come first, or the counts would keep growing with
                             // every refresh.
-                            int iTag = (int)Convert.ToInt16(link[index].Tag);
+                            int iTag = Convert.ToInt16(link[index].Tag);
                             link[index].Tag = (iTag + 1).ToString();
                             ItemId oItemId = ApptInvite.ItemId;
                             // When several alarms share a slot, only the first one's ItemId is
@@ -691,15 +690,15 @@ namespace InstantNotePlus
                 {
                     listLabelIndex.Remove(link.Name);
                     string[] lblIndex = link.Name.Split('#');
-                    dictLblNameOId.TryGetValue((int)Convert.ToInt16(lblIndex[0]), out this.strAppointmentOID);
+                    dictLblNameOId.TryGetValue(Convert.ToInt16(lblIndex[0]), out this.strAppointmentOID);
                     listAppointmentOID.Remove(strAppointmentOID);
 
                     // On deselect the slot goes back to the alarm colour if it holds at least one
                     // alarm. Otherwise it returns to its normal grid colour.
                     link.StartColor = (Convert.ToString(link.Tag) != "0" ? ImageClass.GetSelectionStartColor("CreateApp")
-                        : ImageClass.GetStartColor((int)Convert.ToInt16(lblIndex[0]), "frmMain", bPortrait, iMultipler));
+                        : ImageClass.GetStartColor(Convert.ToInt16(lblIndex[0]), "frmMain", bPortrait, iMultipler));
                     link.EndColor = (Convert.ToString(link.Tag) != "0" ? ImageClass.GetSelectionEndColor("CreateApp")
-                        : ImageClass.GetEndColor((int)Convert.ToInt16(lblIndex[0]), "frmMain", bPortrait, iMultipler));
+                        : ImageClass.GetEndColor(Convert.ToInt16(lblIndex[0]), "frmMain", bPortrait, iMultipler));
 
                 }
                 else
@@ -716,9 +715,9 @@ namespace InstantNotePlus
                     {
                         listLabelIndex.Add(link.Name);
                         string[] lblIndex = link.Name.Split('#');
-                        if (dictLblNameOId.ContainsKey((int)Convert.ToInt16(lblIndex[0])))
+                        if (dictLblNameOId.ContainsKey(Convert.ToInt16(lblIndex[0])))
                         {
-                            dictLblNameOId.TryGetValue((int)Convert.ToInt16(lblIndex[0]), out this.strAppointmentOID);
+                            dictLblNameOId.TryGetValue(Convert.ToInt16(lblIndex[0]), out this.strAppointmentOID);
                         }
                         if (strAppointmentOID.Length > 0)
                         {
@@ -747,7 +746,7 @@ namespace InstantNotePlus
                 MenuItem mItem = (MenuItem)sender;
                 ContextMenu con = (ContextMenu)mItem.Parent;
                 GradientFilledButton gfb = (GradientFilledButton)con.SourceControl;
-                int iTag = (int)Convert.ToInt16(gfb.Tag);
+                int iTag = Convert.ToInt16(gfb.Tag);
                 string[] lblIndex = gfb.Name.Split('#');
                 string strPeriod = lblIndex[1];
                 // Tag is the alarm count set by highLightSetAlarms. A count equal to NotClicked
@@ -765,7 +764,7 @@ namespace InstantNotePlus
                             dtpMainAlarm.Value, false);
                         if (apptConflict != null)
                         {
-                            if ((int)Convert.ToInt16(gfb.Tag) == (int)ButtonStaus.OnClicked)
+                            if (Convert.ToInt16(gfb.Tag) == (int)ButtonStaus.OnClicked)
                             {
                                 frmAlarmDetailsView frmAD = new frmAlarmDetailsView(apptConflict);
                                 frmAD.ShowDialog();
@@ -826,9 +825,8 @@ namespace InstantNotePlus
         {
             // Disabled first so the tick minimizes only once.
             timer1.Enabled = false;
-            IntPtr handle = IntPtr.Zero;
             // Looks the window up by the title "InstantNote+".
-            handle = FindWindow(null, "InstantNote+");
+            IntPtr handle = FindWindow(null, "InstantNote+");
             ShowWindow(handle, SW_MINIMIZE);
             Menu = null;
         }
@@ -883,14 +881,14 @@ namespace InstantNotePlus
             PictureBox pic = (PictureBox)sender;
             // The PictureBox name is its index in bActionImage. Pressing swaps in the pressed
             // image and releasing restores the normal one.
-            bActionImage[(int)Convert.ToInt16(pic.Name)].Image = ImageClass.GetImageForAction((int)ButtonStaus.OnClicked, (int)Convert.ToInt16(pic.Name),
+            bActionImage[Convert.ToInt16(pic.Name)].Image = ImageClass.GetImageForAction((int)ButtonStaus.OnClicked, Convert.ToInt16(pic.Name),
                 bPortrait, iMultipler);
         }
 
         public void pictureBox_OnMouseUp(object sender, MouseEventArgs e)
         {
             PictureBox pic = (PictureBox)sender;
-            bActionImage[(int)Convert.ToInt16(pic.Name)].Image = ImageClass.GetImageForAction((int)ButtonStaus.NotClicked, (int)Convert.ToInt16(pic.Name),
+            bActionImage[Convert.ToInt16(pic.Name)].Image = ImageClass.GetImageForAction((int)ButtonStaus.NotClicked, Convert.ToInt16(pic.Name),
                 bPortrait, iMultipler);
         }
 
@@ -936,26 +934,26 @@ namespace InstantNotePlus
                 ScreenResolution.MS_Time_Panel.Width = (iWidth * 3 / 4) - vScrollBarMain.Width;
                 // The time panel is exactly six rows tall, 6 × 27 = 162 in landscape and 6 × 33 in
                 // portrait, matching the six rows per panel.
-                ScreenResolution.MS_Time_Panel.Height = (int)(162 * iMultipler);
+                ScreenResolution.MS_Time_Panel.Height = 162 * iMultipler;
                 ScreenResolution.MS_Time_Panel.Y = dtpMainAlarm.Top + dtpMainAlarm.Height + (2 * iMultipler);
                 ScreenResolution.MS_Time_Panel.X = 0;
 
                 vScrollBarMain.Left = ScreenResolution.MS_Time_Panel.Width;
 
-                ScreenResolution.MS_TP_RowHeight = (int)(27 * iMultipler);
-                ScreenResolution.MS_TP_TimeScreen_Width = (int)(44 * iMultipler);
-                ScreenResolution.MS_TP_TimeLable_Width = (int)(44 * iMultipler);
+                ScreenResolution.MS_TP_RowHeight = 27 * iMultipler;
+                ScreenResolution.MS_TP_TimeScreen_Width = 44 * iMultipler;
+                ScreenResolution.MS_TP_TimeLable_Width = 44 * iMultipler;
                 ScreenResolution.MS_AP_Button_Left_Padding = 10;
 
                 ScreenResolution.MS_Action_Panel.X = vScrollBarMain.Right;
                 ScreenResolution.MS_Action_Panel.Y = 0;
-                ScreenResolution.MS_Action_Panel.Width = (int)(80 * iMultipler);
+                ScreenResolution.MS_Action_Panel.Width = 80 * iMultipler;
                 ScreenResolution.MS_Action_Panel.Height = Height;
 
                 // In landscape the six action buttons are stacked and split the form height. In
                 // portrait they sit in one row and split the width.
                 ScreenResolution.MS_AP_Button_Height = ScreenResolution.MS_Action_Panel.Height / Constants.iActionButtons;
-                ScreenResolution.MS_AP_Button_Width = (int)(80 * iMultipler);
+                ScreenResolution.MS_AP_Button_Width = 80 * iMultipler;
                 ScreenResolution.MS_AP_Button_Left_Padding = 0;
             }
             else
@@ -963,20 +961,20 @@ namespace InstantNotePlus
                 bPortrait = true;//Portrait
                 vScrollBarMain.Left = iWidth - vScrollBarMain.Width;
                 ScreenResolution.MS_Time_Panel.Width = iWidth - vScrollBarMain.Width;
-                ScreenResolution.MS_Time_Panel.Height = (int)(33 * 6 * iMultipler);
+                ScreenResolution.MS_Time_Panel.Height = 33 * 6 * iMultipler;
                 ScreenResolution.MS_Time_Panel.Y = dtpMainAlarm.Top + dtpMainAlarm.Height + (2 * iMultipler);
                 ScreenResolution.MS_Time_Panel.X = 0;
-                ScreenResolution.MS_TP_RowHeight = (int)(33 * iMultipler);
-                ScreenResolution.MS_TP_TimeScreen_Width = (int)(44 * (iMultipler));
-                ScreenResolution.MS_TP_TimeLable_Width = (int)(44 * iMultipler);
+                ScreenResolution.MS_TP_RowHeight = 33 * iMultipler;
+                ScreenResolution.MS_TP_TimeScreen_Width = 44 * iMultipler;
+                ScreenResolution.MS_TP_TimeLable_Width = 44 * iMultipler;
                 ScreenResolution.MS_AP_Button_Left_Padding = 0;
 
                 ScreenResolution.MS_Action_Panel.X = 0;
                 ScreenResolution.MS_Action_Panel.Y = ScreenResolution.MS_Time_Panel.Bottom;
                 ScreenResolution.MS_Action_Panel.Width = iWidth;
-                ScreenResolution.MS_Action_Panel.Height = (int)(44 * (2 * iMultipler));
+                ScreenResolution.MS_Action_Panel.Height = 44 * (2 * iMultipler);
 
-                ScreenResolution.MS_AP_Button_Height = (int)(44 * iMultipler);
+                ScreenResolution.MS_AP_Button_Height = 44 * iMultipler;
                 ScreenResolution.MS_AP_Button_Width = ScreenResolution.MS_Action_Panel.Width / Constants.iActionButtons;
                 ScreenResolution.MS_AP_Button_Left_Padding = 0;
             }
