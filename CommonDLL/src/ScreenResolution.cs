@@ -25,7 +25,7 @@ namespace CommonDLL
         public static int MS_AP_Button_Width = 40;
         public static int MS_AP_Button_Height = 35;
 
-        public static bool bPortage = false;
+        public static bool bPortrait = false;
         public static int cmdMainScreenTimeViewHeight = 0;
 
         //Set size parameters for the Time Selection Panel

@@ -294,13 +294,13 @@ namespace InstantNotePlus
                     if (!dictLblNameOId.TryGetValue(iLabelIndex, out strAppdetails))
                     {
                         string sAMOrPM = sLabelIndex[1];
-                        string[] slblt = link[iLabelIndex].Text.Split(':');
+                        string[] sLabelTime = link[iLabelIndex].Text.Split(':');
                         // The date comes from the picker and the time from the slot text. The
                         // 12-hour label and the AM/PM part of the name are converted to a 24-hour
                         // hour.
                         DateTime DtToSetAlarm = dtpMainAlarm.Value;
-                        int iHr = Convert.ToInt16(slblt[0]);
-                        int iMin = Convert.ToInt16(slblt[1]);
+                        int iHr = Convert.ToInt16(sLabelTime[0]);
+                        int iMin = Convert.ToInt16(sLabelTime[1]);
                         iHr = CommonDLL.CommonFunctions.convert12to24HourTime(iHr, sAMOrPM);
                         DateTime AlarmTime = new DateTime(DtToSetAlarm.Year, DtToSetAlarm.Month, DtToSetAlarm.Day, iHr, iMin, 0);
                         // Two selected slots with the same time add only one alarm time.
@@ -625,12 +625,12 @@ namespace InstantNotePlus
                     frmMsg.ShowDialog();
                     return;
                 }
-                PictureBox pbbx = (PictureBox)sender;
+                PictureBox pbAction = (PictureBox)sender;
                 addAlarmsToList();
                 // New slots are passed as times and slots that already have alarms as appointment
                 // ids. On success the refresh clears the selection. On failure the selection
                 // stays.
-                bool bSave = CommonFunctions.saveAction(pbbx.Text, listAlarmTimes, listAppointmentOID);
+                bool bSave = CommonFunctions.saveAction(pbAction.Text, listAlarmTimes, listAppointmentOID);
                 if (bSave)
                 {
                     frmMessageBox frmMsg = new frmMessageBox("InstantNote+", CommonDLL.MyMessages.msgNoteSaved, (int)MessageBoxType.InfoBox);
